@@ -30,8 +30,8 @@ public class Car : MonoBehaviour
         //Collect Money
         if (other.tag.Equals("Cash"))
         {
-            // Only original cars pay out on a cash trigger; other car types pass through.
-            if (_CarType == CarType.Orignal)
+            // Only normal cars pay out on a cash trigger; gold cars pass through.
+            if (_CarType == CarType.Normal)
             {
                 Transform moneytext = SpawnMgr._SpawnPool.Spawn(SpawnMgr.MoneyTextPrefab);
                 moneytext.position = transform.position;

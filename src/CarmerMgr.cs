@@ -40,6 +40,11 @@ public class CarmerMgr : MonoBehaviour
 
     public void SetResolutions()
     {
+        // Keeps a design width of 720 px; a narrower screen is left as it is.
+        if (Screen.width > 720)
+        {
+            Screen.SetResolution(720, 720 * Screen.height / Screen.width, true);
+        }
     }
 
     private void Start()

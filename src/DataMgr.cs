@@ -622,7 +622,7 @@ public class DataMgr : MonoBehaviour
     /// </summary>
     /// <param name="HouseIndex">房子下标</param>
     /// <returns></returns>
-    public float GetCurHouseMoveSpeed(int HouseIndex)
+    public float GetCurHouseMoveSpeed(int HouseIndex = 0)
     {
         // The player data is cached in a field for GetCurHouseSpeed, which reads it without taking
         // a parameter.

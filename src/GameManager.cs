@@ -255,7 +255,7 @@ public class GameManager : MonoBehaviour
         // Gold is narrowed from ulong to int for the analytics call.
         ADMgr.Instance.SendAddedProperty("coin_hold", (int)_DataMgr._AddPlayerData.PlayerGolde);
         ADMgr.Instance.SendAddedProperty("coin_spend", _DataMgr._AddPlayerData.CoinSpend);
-        ADMgr.Instance.SendAddedProperty("offline_rate", (_DataMgr.GetLevelData(_DataMgr._AddPlayerData.OfflineLevel).Offline_Gold_Property));
+        ADMgr.Instance.SendAddedProperty("offline_rate", (_DataMgr.GetLevelData(_DataMgr._PlayerData.OfflineLevel).Offline_Gold_Property));
         ADMgr.Instance.SendAddedProperty("level_game", _DataMgr._AddPlayerData.PlayerLevel);
         ADMgr.Instance.SendAddedProperty("level_restaurant", _DataMgr._AddPlayerData.HouseLevel);
         ADMgr.Instance.SendAddedProperty("level_earning", _DataMgr._AddPlayerData.CarRewardLevel);
@@ -290,6 +290,7 @@ public class GameManager : MonoBehaviour
         // reporting snapshot.
         PlayerData _tempData = new PlayerData
         {
+            PlayerLevel = _DataMgr._PlayerData.PlayerLevel,
             HouseLevel = _DataMgr._PlayerData.HouseLevel,
             Bonus = _DataMgr._PlayerData.Bonus,
             CarRandomLevel = _DataMgr._PlayerData.CarRandomLevel,

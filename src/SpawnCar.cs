@@ -247,9 +247,9 @@ public class SpawnCar : MonoBehaviour
     //true为左侧
     void GenNormalCar(bool Side, HouseData temHouseData)
     {
-        // Integer Random.Range excludes the max, so the index runs from 0 to Length - 2, that is 0
-        // to 7 for nine prefabs.
-        int index = Random.Range(0, SpawnMgr.Car_PrefabArray.Length - 1);
+        // Integer Random.Range excludes the max, so the index runs from 0 to Length - 1, that is 0
+        // to 8 for nine prefabs.
+        int index = Random.Range(0, SpawnMgr.Car_PrefabArray.Length);
         //生成普通的车
         CarGO = SpawnMgr._SpawnPool.Spawn(SpawnMgr.Car_PrefabArray[index]);
         ResetCarPar(CarGO, SpawnMgr.IsCarTimeHalf);

@@ -117,6 +117,20 @@ public class SpawnMgr : MonoBehaviour {
         yield return null;
     }
 
+    private void Update()
+    {
+        // The gold car bonus lasts GoldCarContinusTimes seconds; then gold cars may come again.
+        if (IsGoldCarClick)
+        {
+            GoldCarContinusTimes -= Time.deltaTime;
+            if (GoldCarContinusTimes <= 0)
+            {
+                IsGoldCarClick = false;
+                GameManager._HouseMgr.StopHouseWithGoldCar_Particle();
+            }
+        }
+    }
+
     /// <summary>
     /// 移除指定ID车
     /// </summary>

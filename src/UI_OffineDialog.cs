@@ -31,6 +31,7 @@ public class UI_OffineDialog : UIBase
     {
         IsClick = false;
         IsDoubleClick = false;
+        totalMoney = 0;
 
         if (BG_Trans == null)
         {
