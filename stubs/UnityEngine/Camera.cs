@@ -10,15 +10,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5;
 
-        public static Camera main
-        {
-            get
-            {
-                GameObject go = PlayerLoop.SceneObjects.Find(o => o.tag == "MainCamera" && o.activeInHierarchy && o.GetComponent<Camera>() != null);
-                return go == null ? null : go.GetComponent<Camera>();
-            }
-        }
-
         public float aspect
         {
             get { return Screen.width / (float)Screen.height; }

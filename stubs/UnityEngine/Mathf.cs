@@ -13,7 +13,6 @@ namespace UnityEngine
         public static int Abs(int value) { return Math.Abs(value); }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static float Sin(float f) { return (float)Math.Sin(f); }
 
         public static float Clamp(float value, float min, float max)
         {

@@ -82,11 +82,6 @@ namespace UnityEngine
         {
             invocations.RemoveAll(invocation => invocation.methodName == methodName);
         }
-
-        public bool IsInvoking(string methodName)
-        {
-            return invocations.Exists(invocation => invocation.methodName == methodName);
-        }
     }
 
     internal class Invocation

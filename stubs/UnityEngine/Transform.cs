@@ -16,7 +16,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTrans; }
-            set { SetParent(value); }
         }
 
         public Vector3 position
@@ -42,12 +41,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public int childCount
         {
             get { return children.Count; }
@@ -56,11 +49,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentTrans == null ? 0 : parentTrans.children.IndexOf(this);
         }
 
         public void SetAsLastSibling()
