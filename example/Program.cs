@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    private const string Usage = "commands: wait S | show | click NAME | tap NAME | drag DX DY | pinch in|out | pause | resume | quit";
+    private const string Usage = "commands: wait S | show | click NAME | tap NAME | drag DX DY | pinch in|out | pause | resume | net on|off | quit";
 
     /// <summary>
     /// Frames of finger movement in a drag or a pinch.
@@ -100,6 +100,13 @@ public static class Program
             case "resume":
                 Resume();
                 return true;
+            case "net":
+                if (words.Length == 2 && (words[1] == "on" || words[1] == "off"))
+                {
+                    Application.internetReachability = words[1] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+                    return true;
+                }
+                break;
             case "quit":
                 PlayerLoop.Send("OnApplicationQuit");
                 return false;
@@ -245,14 +252,22 @@ public static class Program
         }
     }
 
+    /// <summary>
+    /// The app goes to the background: it loses focus, then pauses.
+    /// </summary>
     public static void Pause()
     {
+        PlayerLoop.Send("OnApplicationFocus", false);
         PlayerLoop.Send("OnApplicationPause", true);
     }
 
+    /// <summary>
+    /// The app comes back: it unpauses, then gets focus.
+    /// </summary>
     public static void Resume()
     {
         PlayerLoop.Send("OnApplicationPause", false);
+        PlayerLoop.Send("OnApplicationFocus", true);
     }
 
     /// <summary>
