@@ -86,7 +86,7 @@ public class CarmerMgr : MonoBehaviour
         OnMouseRay();
     }
 
-    private void FixedUpdate()
+    private void LateUpdate()
     {
         if(Input.touchCount > 0)
         {
@@ -95,7 +95,8 @@ public class CarmerMgr : MonoBehaviour
                 return;
             }
         }
-        // Panning scales by Time.fixedDeltaTime, so it runs here and not in Update.
+        // Touches change once a frame, so panning and zoom run once a frame and scale by
+        // Time.deltaTime.
         MoveCamera();
         ScaleCamera();
     }
@@ -163,10 +164,10 @@ public class CarmerMgr : MonoBehaviour
                 if (lastPos != CurentTouch.position)
                 {
                     // Speed grows with finger velocity, so movement is roughly quadratic. For 30
-                    // px in 0.016 s: 30/0.016/1800 ≈ 1.04, and 30 × 1.04 × 0.02 ≈ 0.625 units.
+                    // px in 0.016 s: 30/0.016/1800 ≈ 1.04, and 30 × 1.04 × 0.016 ≈ 0.5 units.
                     SpeedX = Mathf.Abs(CurentTouch.deltaPosition.x / CurentTouch.deltaTime / MoveRate);
                     SpeedY = Mathf.Abs(CurentTouch.deltaPosition.y / CurentTouch.deltaTime / MoveRate);
-                    TargetCamerTrans.Translate(new Vector3(CurentTouch.deltaPosition.x * SpeedX, 0, CurentTouch.deltaPosition.y * SpeedY) * Time.fixedDeltaTime);
+                    TargetCamerTrans.Translate(new Vector3(CurentTouch.deltaPosition.x * SpeedX, 0, CurentTouch.deltaPosition.y * SpeedY) * Time.deltaTime);
                 }
                 lastPos = CurentTouch.position;
                 if (UI_MainView.Instance)
@@ -181,14 +182,15 @@ public class CarmerMgr : MonoBehaviour
             }
         }
 
-        // The clamp runs only while the camera is catching up, and after this step's move.
+        // The clamp runs only while the camera is catching up, and after this step's move. The
+        // pitched target's forward move also changes its height, which stays at the start height.
         if (Vector3.Distance(MainCarmerTrans.position, TargetCamerTrans.position) > 0.005f)
         {
             MainCarmerTrans.position = Vector3.SmoothDamp(MainCarmerTrans.position, TargetCamerTrans.position, ref SmoothVec, vo);
 
             TargetCamerTrans.position = new Vector3(
                 Mathf.Clamp(TargetCamerTrans.position.x, RightMax_PosX, LeftMin_PosX),
-                TargetCamerTrans.position.y,
+                MainCameraOrgPos.y,
                 Mathf.Clamp(TargetCamerTrans.position.z, TopMax_PosY, BottomMin_PosY));
         }
     }

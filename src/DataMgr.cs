@@ -126,9 +126,9 @@ public class DataMgr : MonoBehaviour
             }
 
             // PlayDay rises at most once per load, and only when the calendar date has changed.
-            // The month is compared first so that the same day number in different months, such as
-            // 5 March and 5 April, still counts as a new day.
-            if (CurTime.Month != LastTime.Month)
+            // The year and month are compared first so that the same day number in different
+            // months or years, such as 5 March and 5 April, still counts as a new day.
+            if (CurTime.Year != LastTime.Year || CurTime.Month != LastTime.Month)
             {
                 _PlayerData.PlayDay += 1;
             }
@@ -627,8 +627,8 @@ public class DataMgr : MonoBehaviour
         // The player data is cached in a field for GetCurHouseSpeed, which reads it without taking
         // a parameter.
         _TempPlayerDate = GameManager._DataMgr._PlayerData;
-        // The house index is shifted by 10 and then used as a level ID. For example, house 2
-        // becomes 12.
+        // The house index (0, 10 or 20) is shifted by 10 and then used as a level ID, the last
+        // level of that house. For example, house 2 (index 10) becomes 20.
         return GetCurHouseSpeed(HouseIndex + 10);
     }
 

@@ -63,6 +63,7 @@ public class GMTools : MonoBehaviour
     /// </summary>
     public void M_10_TimeLevel()
     {
+        GameManager._DataMgr._PlayerData.PlayerExp = 0;
         if (GameManager._DataMgr._PlayerData.PlayerLevel > 10)
         {
             GameManager._DataMgr._PlayerData.PlayerLevel -= 10;
@@ -77,7 +78,6 @@ public class GMTools : MonoBehaviour
             UI_MainView.Instance.UpdateTimeLevel();
             UI_MainView.Instance.CheckBottomBtnStaTe();
         }
-        GameManager._DataMgr._PlayerData.PlayerExp = 0;
     }
 
     /// <summary>

@@ -252,8 +252,8 @@ public class GameManager : MonoBehaviour
     //发送玩家所有数据
     private void SendAllPlayerProperty()
     {
-        // Gold is narrowed from ulong to int for the analytics call.
-        ADMgr.Instance.SendAddedProperty("coin_hold", (int)_DataMgr._AddPlayerData.PlayerGolde);
+        // Gold is narrowed from ulong to int for the analytics call, held at int's maximum.
+        ADMgr.Instance.SendAddedProperty("coin_hold", (int)System.Math.Min(_DataMgr._AddPlayerData.PlayerGolde, int.MaxValue));
         ADMgr.Instance.SendAddedProperty("coin_spend", _DataMgr._AddPlayerData.CoinSpend);
         ADMgr.Instance.SendAddedProperty("offline_rate", (_DataMgr.GetLevelData(_DataMgr._PlayerData.OfflineLevel).Offline_Gold_Property));
         ADMgr.Instance.SendAddedProperty("level_game", _DataMgr._AddPlayerData.PlayerLevel);

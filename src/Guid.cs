@@ -193,8 +193,7 @@ public class Guid : MonoBehaviour
         while (Guid_03_Arrow != null)
         {
             Guid_03_Arrow.DOJump(Guid_03_ArrowPos + new Vector3(0, 5, 0), 50, 3, 1.5f);
-            // The 1 s wait is shorter than the 1.5 s jump, so each new jump starts mid-flight.
-            yield return new WaitForSeconds(1.0f);
+            yield return new WaitForSeconds(1.5f);
         }
     }
     public void OnGainLevelUp_Click()

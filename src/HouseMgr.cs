@@ -546,8 +546,9 @@ public class HouseMgr : MonoBehaviour
     /// </summary>
     public void OnHouseLevelUp(int HouseLevl)
     {
-        // Levels that are multiples of 11 (11, 22, 33) skip the any-level effect.
-        if (HouseLevl % 11 != 0)
+        // The first level of a new house (11, 21) skips the any-level effect; the new house plays
+        // it after OnComfirClick.
+        if ((HouseLevl - 1) % 10 != 0)
         {
             PlayHouseLevelUp_Any_Paricle();
         }

@@ -17,6 +17,7 @@ public class UI_Gold_Car_Dialog : UIBase
     private int CarID;
     private Image BG_Image;
     private Color RecoedViewColor;
+    private Color ViewColor;
     private Transform BG_Trans;
     private bool IsClick;
     private bool IsDouble;
@@ -25,6 +26,7 @@ public class UI_Gold_Car_Dialog : UIBase
         CollectButton.onClick.AddListener(OnCollectClick);
         DoubleButton.onClick.AddListener(OnDoubleCollectClick);
         Color BGColor = GetComponent<Image>().color;
+        ViewColor = BGColor;
         // Same colour as the background with alpha 0, so the closing fade ends fully transparent.
         RecoedViewColor = new Color(BGColor.r, BGColor.g, BGColor.b, 0);
     }
@@ -40,7 +42,9 @@ public class UI_Gold_Car_Dialog : UIBase
             BG_Image = GetComponent<Image>();
         }
         DesText.text = "60 second";
+        // HideView leaves the dialog scaled to zero and faded out, so both are restored.
         BG_Trans.localScale = Vector3.one;
+        BG_Image.color = ViewColor;
         // The dialog object is reused, so per-show state is reset here; otherwise a second showing
         // would ignore clicks or keep the doubled reward.
         IsClick = false;

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 public class UI_House_Level_Up : UIBase
 {
     private Color ViewColor;
+    private Color ShowColor;
     private Transform BG_Trans;
     bool IsClick;
     bool CanHide;
@@ -14,6 +15,7 @@ public class UI_House_Level_Up : UIBase
     {
         GetComponent<Button>().onClick.AddListener(OnClick);
         Color ViewBGColor = GetComponent<Image>().color;
+        ShowColor = ViewBGColor;
         ViewColor = new Color(ViewBGColor.r, ViewBGColor.g, ViewBGColor.b, 0);
     }
     public override void OnShow(string value = null)
@@ -24,7 +26,9 @@ public class UI_House_Level_Up : UIBase
         }
         CanHide = false;
         IsClick = false;
+        // HideView leaves the panel scaled to zero and faded out, so both are restored.
         BG_Trans.localScale = Vector3.one;
+        GetComponent<Image>().color = ShowColor;
         StartCoroutine(SetCanHide());
     }
     IEnumerator SetCanHide()

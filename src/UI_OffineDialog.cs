@@ -13,6 +13,7 @@ public class UI_OffineDialog : UIBase
 
     private int totalMoney;
     private Color ViewColor;
+    private Color ShowColor;
     private Transform BG_Trans;
 
     bool IsClick;
@@ -23,6 +24,7 @@ public class UI_OffineDialog : UIBase
         CollectButton.onClick.AddListener(OnCollectClick);
         DoubleCollectButton.onClick.AddListener(OnDoubleCollectClick);
         Color color = GetComponent<Image>().color;
+        ShowColor = color;
         // This is the background colour at alpha 0, which HideView fades to.
         ViewColor = new Color(color.r, color.g, color.b, 0);
     }
@@ -37,8 +39,10 @@ public class UI_OffineDialog : UIBase
         {
             BG_Trans = transform.GetChild(0);
         }
-        // HideView leaves the panel scaled to zero, so the scale is restored on every showing.
+        // HideView leaves the panel scaled to zero and faded out, so both are restored on every
+        // showing.
         BG_Trans.localScale = Vector3.one;
+        GetComponent<Image>().color = ShowColor;
 
         // value must be a numeric string. Null or unparsable text throws here.
         float time = float.Parse(value);

@@ -85,8 +85,9 @@ public class UI_Super_Star_Dialog : UIBase
         IsState_02 = false;
         IsDouClick = false;
 
-        // Every close path scales BG to zero, so the scale is restored here.
+        // Every close path scales BG to zero and fades the background, so both are restored here.
         BG.localScale = Vector3.one;
+        BGimg.color = BG_Color;
     }
 
     private void OnCollectClick()

@@ -16,6 +16,7 @@ public class CameraTests : GameTest
         PlayerLoop.Run(5);
         Assert.Equal(2, camera.transform.position.x, 2);
         Assert.Equal(-10.5, camera.transform.position.z, 2);
+        Assert.Equal(7, camera.transform.position.y, 2);
         Program.Drag(-1000, -1000);
         PlayerLoop.Run(5);
         Assert.Equal(-13.5, camera.transform.position.z, 2);

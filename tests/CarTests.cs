@@ -102,6 +102,9 @@ public class CarTests : GameTest
         Assert.Equal(seconds, Time.time - start, 0.1);
         Assert.Equal(after, NextCarCash());
         RunUntil(() => GameObject.Find("Gold(Clone)") != null, 34);
+        // Shown again, the dialog's background is back from its closing fade.
+        Assert.True(Program.Tap("Gold(Clone)"));
+        Assert.Equal(0.6f, GameObject.Find("Gold_car_Dialog").GetComponent<Image>().color.a);
         NoExceptions();
     }
 

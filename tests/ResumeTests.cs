@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class ResumeTests : GameTest
@@ -77,6 +78,7 @@ public class ResumeTests : GameTest
         Player.OfflineLevel = 5;
         GameManager._UiPanelManager.ShowUI(UiId.Offline_Dialog, "3600");
         AssertShown(Offline(5, 3600));
+        Assert.Equal(0.6f, GameObject.Find("Offline_Dialog").GetComponent<Image>().color.a);
         Collect(Player.PlayerGolde, Offline(5, 3600));
         NoExceptions();
     }

@@ -61,6 +61,10 @@ public class UpgradeTests : GameTest
         Assert.True(GameObject.Find("House_2") != null);
         Assert.True(GameObject.Find("house_Level_up_Dialog") == null);
         Assert.Equal(orgX - 13.74f, GameManager._CarmerMgr.RightMax_PosX, 3);
+        // Level 21 shows the dialog again, its background back from the closing fade.
+        Player.HouseLevel = 20;
+        Assert.True(Program.Click("HouseLevelUpBtn"));
+        Assert.Equal(0.6f, GameObject.Find("house_Level_up_Dialog").GetComponent<Image>().color.a);
         NoExceptions();
     }
 }

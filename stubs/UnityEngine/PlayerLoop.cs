@@ -43,7 +43,6 @@ namespace UnityEngine
                     }
                 }
             }
-            CallStarted(behaviours, "FixedUpdate");
             CallStarted(behaviours, "Update");
             Physics.CheckTriggers();
 
@@ -58,6 +57,7 @@ namespace UnityEngine
                 }
                 RunInvokes(mb);
             }
+            CallStarted(behaviours, "LateUpdate");
 
             AtEndOfFrame = true;
             foreach (MonoBehaviour mb in Behaviours.ToArray())

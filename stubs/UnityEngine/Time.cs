@@ -4,7 +4,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; } = 1f / 60f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
     }
