@@ -12,7 +12,7 @@ public class CarmerMgr : MonoBehaviour
 {
     /// <summary>
     /// Only seeds SmoothVec, the velocity that SmoothDamp overwrites each step; the easing time is
-    /// vo.
+    /// SmoothTime.
     /// </summary>
     private static float Smooth = 6;
 
@@ -186,7 +186,7 @@ public class CarmerMgr : MonoBehaviour
         // pitched target's forward move also changes its height, which stays at the start height.
         if (Vector3.Distance(MainCarmerTrans.position, TargetCamerTrans.position) > 0.005f)
         {
-            MainCarmerTrans.position = Vector3.SmoothDamp(MainCarmerTrans.position, TargetCamerTrans.position, ref SmoothVec, vo);
+            MainCarmerTrans.position = Vector3.SmoothDamp(MainCarmerTrans.position, TargetCamerTrans.position, ref SmoothVec, SmoothTime);
 
             TargetCamerTrans.position = new Vector3(
                 Mathf.Clamp(TargetCamerTrans.position.x, RightMax_PosX, LeftMin_PosX),
@@ -195,7 +195,7 @@ public class CarmerMgr : MonoBehaviour
         }
     }
 
-    private float vo = 0.25f;
+    private float SmoothTime = 0.25f;
 
     /// <summary>
     /// Re-reads the nearest house at 0.5, 1.5, 3, 5 and 7.5 s after release, while the camera keeps

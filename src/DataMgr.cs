@@ -109,12 +109,12 @@ public class DataMgr : MonoBehaviour
                StringSplitOptions.RemoveEmptyEntries);
             DateTime LastTime = DateTime.Parse(string.Format("{0}-{1}-{2} {3}:{4}:{5}", _LastTimeSplit[0], _LastTimeSplit[1], _LastTimeSplit[2], _LastTimeSplit[3], _LastTimeSplit[4], _LastTimeSplit[5]));
 
-            TimeSpan def = CurTime.Subtract(LastTime);
+            TimeSpan Elapsed = CurTime.Subtract(LastTime);
 
-            DebugMgr.LogMessage("玩家离线时间：" + def.Days + "天" + def.Hours + "小时" + def.Minutes + "分钟" + def.Seconds + "秒");
+            DebugMgr.LogMessage("玩家离线时间：" + Elapsed.Days + "天" + Elapsed.Hours + "小时" + Elapsed.Minutes + "分钟" + Elapsed.Seconds + "秒");
             // The offline time is capped at 7200 s (2 h), so any longer absence pays the same as
             // two hours.
-            if (def.TotalHours >= 2)
+            if (Elapsed.TotalHours >= 2)
             {
                 PlayerOffNetTime = 3600 * 2;
             }
@@ -122,7 +122,7 @@ public class DataMgr : MonoBehaviour
             {
                 // Days are dropped here, but that is fine because this branch only runs when the
                 // gap is under 2 h. For example, 1 h 5 min 30 s gives 3600 + 300 + 30 = 3930 s.
-                PlayerOffNetTime = def.Hours * 60 * 60 + def.Minutes * 60 + def.Seconds;
+                PlayerOffNetTime = Elapsed.Hours * 60 * 60 + Elapsed.Minutes * 60 + Elapsed.Seconds;
             }
 
             // PlayDay rises at most once per load, and only when the calendar date has changed.
@@ -635,17 +635,17 @@ public class DataMgr : MonoBehaviour
     /// <summary>
     /// 获取指定房子对应的当前等级对象在屏幕上的速度（根据HouseLvel）
     /// </summary>
-    /// <param name="HouseIndex"></param>
+    /// <param name="HouseLevel"></param>
     /// <returns></returns>
-    private float GetCurHouseSpeed(int HouseIndex)
+    private float GetCurHouseSpeed(int HouseLevel)
     {
         float Road_MoveTime = 0;
         // If the player's house level is already past this level, the table speed for this level
         // is used. Otherwise the speed follows the player's CarSpeedLevel upgrade.
-        if (_TempPlayerDate.HouseLevel > HouseIndex)
+        if (_TempPlayerDate.HouseLevel > HouseLevel)
         {
-            Road_MoveTime = (GameManager._DataMgr.GetHouseData(HouseIndex).CarSpeedTime
-                                    + GameManager._DataMgr.GetLevelData(HouseIndex).Car_SpeedTime);
+            Road_MoveTime = (GameManager._DataMgr.GetHouseData(HouseLevel).CarSpeedTime
+                                    + GameManager._DataMgr.GetLevelData(HouseLevel).Car_SpeedTime);
         }
         else
         {

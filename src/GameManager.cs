@@ -28,7 +28,7 @@ public class GameManager : MonoBehaviour
     private int TempMin;
     private int CurSec;
     private int TempSecond;
-    private int OfferTime;
+    private int OffNetTime;
     [HideInInspector]
     public bool IsFirstPauseTime = true;
 
@@ -168,23 +168,23 @@ public class GameManager : MonoBehaviour
             CurSec = DateTime.Now.Second;
             DateTime CurTime = DateTime.Parse(string.Format("{0}-{1}-{2} {3}:{4}:{5}", CurYear, CurMonth, CurDay, CurHour, CurMin, CurSec));
             DateTime LastTime = DateTime.Parse(string.Format("{0}-{1}-{2} {3}:{4}:{5}", TempYear, TempMonth, TempDay, TempHour, TempMin, TempSecond));
-            TimeSpan def = CurTime.Subtract(LastTime);
+            TimeSpan Elapsed = CurTime.Subtract(LastTime);
 
             // This uses the same 2 h cap and seconds calculation as ReadPlayerData. For example, 0
             // h 2 min 5 s gives 125 s.
-            if (def.TotalHours >= 2)
+            if (Elapsed.TotalHours >= 2)
             {
-                OfferTime = 3600 * 2;
+                OffNetTime = 3600 * 2;
             }
             else
             {
-                OfferTime = def.Hours * 60 * 60 + def.Minutes * 60 + def.Seconds;
+                OffNetTime = Elapsed.Hours * 60 * 60 + Elapsed.Minutes * 60 + Elapsed.Seconds;
             }
             // The dialog is suppressed on the first callback, so the startup path in StartGame
             // alone decides whether to show it at launch.
-            if (OfferTime >= 60 && IsFirstPauseTime == false)
+            if (OffNetTime >= 60 && IsFirstPauseTime == false)
             {
-                _UiPanelManager.ShowUI(UiId.Offline_Dialog, OfferTime.ToString());
+                _UiPanelManager.ShowUI(UiId.Offline_Dialog, OffNetTime.ToString());
             }
 
         }

@@ -270,7 +270,7 @@ public class HouseMgr : MonoBehaviour
     /// </summary>
     public void StopHouseWithGoldCar_Particle()
     {
-        for (int i = 0; i < PopUp_Array.Length; i++)
+        for (int i = 0; i < HouseWith_GoldCar_Lighting.Length; i++)
         {
             HouseWith_GoldCar_Lighting[i].Stop(true);
         }
