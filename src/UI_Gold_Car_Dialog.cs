@@ -16,8 +16,8 @@ public class UI_Gold_Car_Dialog : UIBase
 
     private int CarID;
     private Image BG_Image;
-    private Color RecoedViewColor;
-    private Color ViewColor;
+    private Color HideColor;
+    private Color ShowColor;
     private Transform BG_Trans;
     private bool IsClick;
     private bool IsDouble;
@@ -26,9 +26,9 @@ public class UI_Gold_Car_Dialog : UIBase
         CollectButton.onClick.AddListener(OnCollectClick);
         DoubleButton.onClick.AddListener(OnDoubleCollectClick);
         Color BGColor = GetComponent<Image>().color;
-        ViewColor = BGColor;
+        ShowColor = BGColor;
         // Same colour as the background with alpha 0, so the closing fade ends fully transparent.
-        RecoedViewColor = new Color(BGColor.r, BGColor.g, BGColor.b, 0);
+        HideColor = new Color(BGColor.r, BGColor.g, BGColor.b, 0);
     }
     public override void OnShow(string value = null)
     {
@@ -44,7 +44,7 @@ public class UI_Gold_Car_Dialog : UIBase
         DesText.text = "60 second";
         // HideView leaves the dialog scaled to zero and faded out, so both are restored.
         BG_Trans.localScale = Vector3.one;
-        BG_Image.color = ViewColor;
+        BG_Image.color = ShowColor;
         // The dialog object is reused, so per-show state is reset here; otherwise a second showing
         // would ignore clicks or keep the doubled reward.
         IsClick = false;
@@ -175,7 +175,7 @@ public class UI_Gold_Car_Dialog : UIBase
         yield return new WaitForSeconds(0.26f);
 
         BG_Trans.DOScale(Vector3.zero, 0.25f);
-        BG_Image.DOColor(RecoedViewColor, 0.25f);
+        BG_Image.DOColor(HideColor, 0.25f);
         yield return new WaitForSeconds(0.26f);
         SpawnMgr.IsGenGoldCar = true;
         GameManager._UiPanelManager.HideUI(id);

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class UI_House_Level_Up : UIBase
 {
-    private Color ViewColor;
+    private Color HideColor;
     private Color ShowColor;
     private Transform BG_Trans;
     bool IsClick;
@@ -16,7 +16,7 @@ public class UI_House_Level_Up : UIBase
         GetComponent<Button>().onClick.AddListener(OnClick);
         Color ViewBGColor = GetComponent<Image>().color;
         ShowColor = ViewBGColor;
-        ViewColor = new Color(ViewBGColor.r, ViewBGColor.g, ViewBGColor.b, 0);
+        HideColor = new Color(ViewBGColor.r, ViewBGColor.g, ViewBGColor.b, 0);
     }
     public override void OnShow(string value = null)
     {
@@ -58,7 +58,7 @@ public class UI_House_Level_Up : UIBase
         yield return new WaitForSeconds(0.25f);
 
         BG_Trans.DOScale(Vector3.zero, 0.25f);
-        GetComponent<Image>().DOColor(ViewColor, 0.25f);
+        GetComponent<Image>().DOColor(HideColor, 0.25f);
         yield return new WaitForSeconds(0.25f);
         // Hides only after the 0.25 s shrink and fade, so the panel is invisible when it is
         // deactivated.

@@ -12,7 +12,7 @@ public class UI_OffineDialog : UIBase
     private LevelData TempLevelData;
 
     private int totalMoney;
-    private Color ViewColor;
+    private Color HideColor;
     private Color ShowColor;
     private Transform BG_Trans;
 
@@ -26,7 +26,7 @@ public class UI_OffineDialog : UIBase
         Color color = GetComponent<Image>().color;
         ShowColor = color;
         // This is the background colour at alpha 0, which HideView fades to.
-        ViewColor = new Color(color.r, color.g, color.b, 0);
+        HideColor = new Color(color.r, color.g, color.b, 0);
     }
 
     public override void OnShow(string value = null)
@@ -144,7 +144,7 @@ public class UI_OffineDialog : UIBase
         BG_Trans.DOScale(Vector3.one * 1.3f, 0.25f);
         yield return new WaitForSeconds(0.25f);
         BG_Trans.DOScale(Vector3.zero, 0.25f);
-        GetComponent<Image>().DOColor(ViewColor, 0.25f);
+        GetComponent<Image>().DOColor(HideColor, 0.25f);
         yield return new WaitForSeconds(0.25f);
         GameManager._UiPanelManager.HideUI(id);
     }
