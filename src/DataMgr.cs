@@ -612,7 +612,7 @@ public class DataMgr : MonoBehaviour
         SpawnMgr.CarOrgSpeed_Arry = new float[HouseCount];
         for (int i = 0; i < HouseCount; i++)
         {
-            SpawnMgr.CarOrgSpeed_Arry[i] = GameManager._DataMgr.GetHouseData((i * 10 + 1)).CarSpeedTime
+            SpawnMgr.CarOrgSpeed_Arry[i] = GameManager._DataMgr.GetHouseData(i * 10 + 1).CarSpeedTime
                 + GameManager._DataMgr.GetLevelData(i * 10 + 1).Car_SpeedTime;
         }
     }

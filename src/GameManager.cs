@@ -253,9 +253,9 @@ public class GameManager : MonoBehaviour
     private void SendAllPlayerProperty()
     {
         // Gold is narrowed from ulong to int for the analytics call, held at int's maximum.
-        ADMgr.Instance.SendAddedProperty("coin_hold", (int)System.Math.Min(_DataMgr._AddPlayerData.PlayerGolde, int.MaxValue));
+        ADMgr.Instance.SendAddedProperty("coin_hold", (int)Math.Min(_DataMgr._AddPlayerData.PlayerGolde, int.MaxValue));
         ADMgr.Instance.SendAddedProperty("coin_spend", _DataMgr._AddPlayerData.CoinSpend);
-        ADMgr.Instance.SendAddedProperty("offline_rate", (_DataMgr.GetLevelData(_DataMgr._PlayerData.OfflineLevel).Offline_Gold_Property));
+        ADMgr.Instance.SendAddedProperty("offline_rate", _DataMgr.GetLevelData(_DataMgr._PlayerData.OfflineLevel).Offline_Gold_Property);
         ADMgr.Instance.SendAddedProperty("level_game", _DataMgr._AddPlayerData.PlayerLevel);
         ADMgr.Instance.SendAddedProperty("level_restaurant", _DataMgr._AddPlayerData.HouseLevel);
         ADMgr.Instance.SendAddedProperty("level_earning", _DataMgr._AddPlayerData.CarRewardLevel);
@@ -288,7 +288,7 @@ public class GameManager : MonoBehaviour
     {
         // This is a field-by-field copy, so later changes to _PlayerData do not alter the
         // reporting snapshot.
-        PlayerData _tempData = new PlayerData
+        return new PlayerData
         {
             PlayerLevel = _DataMgr._PlayerData.PlayerLevel,
             HouseLevel = _DataMgr._PlayerData.HouseLevel,
@@ -308,7 +308,6 @@ public class GameManager : MonoBehaviour
             PopReawdLevel = _DataMgr._PlayerData.PopReawdLevel
 
         };
-        return _tempData;
 
 
 

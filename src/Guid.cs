@@ -67,7 +67,7 @@ public class Guid : MonoBehaviour
         TransWidth = transform.GetComponent<RectTransform>().rect.width;
         OrgVec3 = new Vector3(10 + transform.localPosition.x + TransWidth, transform.localPosition.y,0);
         TargetVec3 = new Vector3(transform.localPosition.x - TransWidth - 10, transform.localPosition.y,0);
-        StatyVec = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
+        StatyVec = transform.localPosition;
 
         BG = transform.GetChild(0);
     }

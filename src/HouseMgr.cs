@@ -340,9 +340,9 @@ public class HouseMgr : MonoBehaviour
             {
                 foreach (var item in SpawnMgr.AllCarDic)
                 {
-                    // The bool cast skips cars that have been destroyed but are still held in the
-                    // dictionary.
-                    if ((bool)item.Value)
+                    // Cars that have been destroyed but are still held in the dictionary test false
+                    // and are skipped.
+                    if (item.Value)
                     {
                         item.Value.ChangeSpeed(item.Value.GetComponent<Car>().CarSpeed / 2f);
                         // Each car swaps its normal visual (child 0) for the boosted one (child
@@ -362,7 +362,7 @@ public class HouseMgr : MonoBehaviour
                 {
                     foreach (var item in SpawnMgr.AllCarDic)
                     {
-                        if ((bool)item.Value)
+                        if (item.Value)
                         {
                             item.Value.ChangeSpeed(item.Value.GetComponent<Car>().CarSpeed);
                             item.Value.transform.GetChild(1).GetChild(0).GetChild(0).gameObject.SetActive(true);
@@ -423,10 +423,9 @@ public class HouseMgr : MonoBehaviour
     /// </summary>
     private void SaveFile(string value)
     {
-        string tempStr = Application.dataPath;
         // In the editor Application.dataPath is the project's Assets folder, so this writes into
         // Resources/Data.
-        string filePath = tempStr + "/Resources/Data/RecordHouseAnim.txt";
+        string filePath = Application.dataPath + "/Resources/Data/RecordHouseAnim.txt";
         System.IO.File.WriteAllText(filePath, value, System.Text.Encoding.UTF8);
     }
     /// <summary>
@@ -680,10 +679,9 @@ public class HouseMgr : MonoBehaviour
         }
         else
         {
-            Transform _MainTrans = GameManager._CarmerMgr.MainCarmerTrans;
             Vector3 TargetPos = GameManager._CarmerMgr.MainCameraOrgPos + new Vector3(CurHouseIndex * -11.74f, 0, 0);
             GameManager._CarmerMgr.TargetCamerTrans.position = TargetPos;
-            _MainTrans.position = TargetPos;
+            GameManager._CarmerMgr.MainCarmerTrans.position = TargetPos;
         }
 
         GameManager._CarmerMgr.RenderCamer.transform.position = GameManager._CarmerMgr.RenderCameraOrgPos + new Vector3(CurHouseIndex * -11.74f, 0, 0);

@@ -226,7 +226,7 @@ public class SpawnCar : MonoBehaviour
             _Car.CarID = SpawnMgr.CarID;
             _Car._CarType = CarType.Gold;
             _Car.CarSpeed = CarSpeed;
-            _Car.HouseIndex = (HouseIndex / 10);
+            _Car.HouseIndex = HouseIndex / 10;
 
             SpawnMgr.AllCarDic.Add(SpawnMgr.CarID, GoldCarSplineMove);
             SpawnMgr.GoldCarList.Add(_Car);
@@ -259,8 +259,8 @@ public class SpawnCar : MonoBehaviour
         CarGO.GetChild(0).gameObject.SetActive(false);
 
         SpawnMgr.CarID++;
-        var _Car_01 = CarGO.GetComponent<Car>();
-        _Car_01.CarID = SpawnMgr.CarID;
+        Car _Car = CarGO.GetComponent<Car>();
+        _Car.CarID = SpawnMgr.CarID;
 
         splineMove _CarSplineMove = CarGO.GetComponent<splineMove>();
         SpawnMgr.AllCarDic.Add(SpawnMgr.CarID, _CarSplineMove);
@@ -312,17 +312,14 @@ public class SpawnCar : MonoBehaviour
         float _CarReward = temHouseData.CarReward + GameManager._DataMgr.GetLevelData(GameManager._DataMgr._PlayerData.CarRewardLevel).CarRewar_Property;
         float _TotalCarReward = _CarReward + _PopReaward;
 
-        Car _Car = CarGO.GetComponent<Car>();
         _Car._CarType = CarType.Normal;
-        _Car.HouseIndex = (HouseIndex / 10);
+        _Car.HouseIndex = HouseIndex / 10;
 
         // With both boosts the reward is 3x plus 2x, so 5x, not 6x. A reward of 10 becomes 50,
         // against 30 or 20 for one boost alone.
-        if ((SpawnMgr.IsThreeTimeGold) && (SpawnMgr.IsGoldCarClick))
+        if (SpawnMgr.IsThreeTimeGold && SpawnMgr.IsGoldCarClick)
         {
-            float _3Time = _TotalCarReward * 3;
-            float _2Time = _TotalCarReward * 2;
-            _TotalCarReward = _3Time + _2Time;
+            _TotalCarReward = _TotalCarReward * 3 + _TotalCarReward * 2;
         }
         else if (SpawnMgr.IsThreeTimeGold)
         {

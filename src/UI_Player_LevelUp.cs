@@ -13,8 +13,7 @@ public class UI_Player_LevelUp : UIBase
 
     public override void OnShow(string value = null)
     {
-        int Money = GameManager._DataMgr.GetPlayerExpData().level_gold;
-        CollectText.text = string.Format("${0}", Money);
+        CollectText.text = string.Format("${0}", GameManager._DataMgr.GetPlayerExpData().level_gold);
 
         // While the level-up guide is unfinished, no double option is offered.
         if (Guid.Instane != null && Guid.Instane.IsGuid_Finish_PlayerLevelUp == false)
